@@ -4,7 +4,7 @@ using System.Collections;
 /// Animal that walks into the truck and parks on level 3. Each frame it casts a short forward ray
 /// and advances the stage by the name of the collider hit.
 /// </summary>
-public class AnimalCollisionL3 : MonoBehaviour {
+public class AnimalCollisionL3 : AnimalCollisionDetection {
 	
 	public float changePivot;
 	private RaycastHit hitRay ;

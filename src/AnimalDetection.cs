@@ -5,7 +5,7 @@ using System.Collections;
 /// Single-animal version of the level. Loading the animal into the truck hands driving to the truck
 /// that replaces it.
 /// </summary>
-public class AnimalDetection : MonoBehaviour {
+public class AnimalDetection : AnimalCollisionDetection {
 	
 
 	private RaycastHit hitRay ;

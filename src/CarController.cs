@@ -512,9 +512,8 @@ public class CarController : MonoBehaviour {
 	
 	public void ApplyBreaks(){
 		Debug.Log(transform.name +" breaks");
-		// ApplyBreaks only sets the field. Update resets brake to 0 at the start of its next
-		// frame.
 		brake = rigidbody.mass*0.5f;
+		for(int n = 0; n < 4; n++) GetCollider(n).brakeTorque = brake;
 	}
 	
 	/// <summary>

@@ -13,8 +13,7 @@ public class ControlActive : MonoBehaviour {
     public Rotation rot;
 
     public void  ActiveTheControls ( float t  ){
-        // The controls appear one second later than the delay requested: t + 1.
-        StartCoroutine ("ShowControls",t + 1);
+        StartCoroutine ("ShowControls",t);
     }
     
 	void OnTriggerEnter ( Collider other  ){
