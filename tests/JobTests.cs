@@ -8,6 +8,7 @@ using static Scenes;
 public class JobTests {
 	static void Release () { Input.mouseHeld = false; Play(0.25f); }
 	static void Tap (string name) { Press(name, 0, 0); Play(0.25f); Release(); }
+	static float GasTorque () { Press("GasPad", 0, 0); Play(0.25f); float torque = Wheel(3).motorTorque; Release(); return torque; }
 	static WheelCollider Wheel (int n) { return Find("Wheel" + n).GetComponent<WheelCollider>(); }
 	static bool Shown (string name) { return Find(name).activeSelf; }
 
@@ -175,20 +176,19 @@ public class JobTests {
 		car.ApplyBreaks();
 		Assert.True(Wheel(1).brakeTorque == 1000 && Wheel(4).brakeTorque == 1000);
 		car.Pause(true);
-		Tap("GasPad");
-		Assert.True(Wheel(1).brakeTorque == 1800 && Wheel(4).brakeTorque == 1800 && Wheel(3).motorTorque == 0);
+		Assert.Equal(0, GasTorque());
+		Assert.True(Wheel(1).brakeTorque == 1800 && Wheel(4).brakeTorque == 1800);
 
 		Driving(RuntimePlatform.OSXEditor);
 		Find("Main Camera").GetComponent<TimeController>().levelTime = 0.5f;
 		Play(0.75f);
-		Tap("GasPad");
-		Assert.Equal(0, Wheel(3).motorTorque);
+		Assert.Equal(0, GasTorque());
 
 		Driving(RuntimePlatform.OSXEditor);
 		Play(0.25f);
+		Assert.Equal(600, GasTorque());
 		Find("Main Camera").GetComponent<GameDialogs>().Dia_Success();
-		Tap("GasPad");
-		Assert.Equal(0, Wheel(3).motorTorque);
+		Assert.Equal(0, GasTorque());
 	}
 
 	[Fact]
