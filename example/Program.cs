@@ -10,6 +10,11 @@ static class Program {
 
 	static GameObject Find (string name) { return Scenes.Find(name); }
 
+	static void Hold (string pad) {
+		Scenes.Press(pad, 0, 0);
+		Scenes.Play(0.25f);
+	}
+
 	static WheelCollider Wheel (CarController car, int n) { return car.wheels[n].GetComponent<WheelCollider>(); }
 
 	static void Main () {
@@ -32,28 +37,19 @@ static class Program {
 			PlayerPrefs.GetInt("pod") + ", " + car.enabled + ", " + Find("Arrow").activeSelf + ", " + gate.speed + " from " + gate.time + ", " + follow.target.name);
 		Scenes.Play(1);
 		Say("a second later ControlActive shows the pads and enables Rotation", Find("GasPad").activeSelf + ", " + car.GetComponent<Rotation>().enabled);
-		Input.mouseHeld = false;
-		Scenes.Play(0.25f);
+		Scenes.Release();
 		Say("pads pinned at x (screen)", Scenes.hud.WorldToScreenPoint(car.GasPad.transform.position).x + ", " + Scenes.hud.WorldToScreenPoint(car.BreakPad.transform.position).x);
-		Scenes.Press("GasPad", 0, 0);
-		Scenes.Play(0.25f);
+		Hold("GasPad");
 		Say("gas: motor torque on wheels 2 and 3", Wheel(car, 2).motorTorque + ", " + Wheel(car, 3).motorTorque);
-		Input.mouseHeld = false;
-		Scenes.Play(0.25f);
-		Scenes.Press("GearPad", 0, 0);
-		Scenes.Play(0.25f);
-		Input.mouseHeld = false;
-		Scenes.Play(0.25f);
-		Scenes.Press("GasPad", 0, 0);
-		Scenes.Play(0.25f);
+		Scenes.Release();
+		Hold("GearPad");
+		Scenes.Release();
+		Hold("GasPad");
 		Say("gear tapped, gas: motor torque", Wheel(car, 2).motorTorque);
-		Input.mouseHeld = false;
-		Scenes.Play(0.25f);
-		Scenes.Press("BrakePad", 0, 0);
-		Scenes.Play(0.25f);
+		Scenes.Release();
+		Hold("BrakePad");
 		Say("brake: brake torque, motor torque", Wheel(car, 0).brakeTorque + ", " + Wheel(car, 2).motorTorque);
-		Input.mouseHeld = false;
-		Scenes.Play(0.25f);
+		Scenes.Release();
 		Scenes.Press("SteeringWheel", 0, 60);
 		Scenes.Play(0.25f);
 		Scenes.Press("SteeringWheel", 60, 0);

@@ -19,6 +19,12 @@ public static class Scenes {
 		Input.mouseHeld = true;
 	}
 
+	/// <summary>Lifts the mouse button and plays the frame in which it comes up.</summary>
+	public static void Release () {
+		Input.mouseHeld = false;
+		Play(0.25f);
+	}
+
 	public static void Play (float seconds) {
 		for (float t = 0; t < seconds; t += 0.25f) Host.Frame(0.25f);
 	}

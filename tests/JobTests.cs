@@ -6,7 +6,6 @@ using static Scenes;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class JobTests {
-	static void Release () { Input.mouseHeld = false; Play(0.25f); }
 	static void Tap (string name) { Press(name, 0, 0); Play(0.25f); Release(); }
 	static float GasTorque () { Press("GasPad", 0, 0); Play(0.25f); float torque = Wheel(3).motorTorque; Release(); return torque; }
 	static WheelCollider Wheel (int n) { return Find("Wheel" + n).GetComponent<WheelCollider>(); }
