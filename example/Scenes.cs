@@ -60,7 +60,6 @@ public static class Scenes {
 		Input.mouseHeld = false;
 		Input.touches.Clear();
 		Screen.width = 800;
-		Screen.height = 480;
 		hud = Obj("HudCamera", 0, 0).AddComponent<Camera>();
 		hud.transform.position.y = 1000;
 		GameObject main = Obj("Main Camera", 0, -10);

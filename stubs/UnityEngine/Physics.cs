@@ -72,6 +72,6 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width, height;
+		public static int width;
 	}
 }
