@@ -176,8 +176,7 @@ public class AnimalCollisionL3 : AnimalCollisionDetection {
 	}
 	public void  GateOpenAnimation (){
 		gate.animation["Gate"].speed = 1;
-		// Speed 1 with time set to length starts the clip at its last frame, so it ends at once.
-		gate.animation["Gate"].time = gate.animation["Gate"].length;
+		gate.animation["Gate"].time = 0;
 		gate.animation.Play();	
 	}
 }

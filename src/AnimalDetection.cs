@@ -45,7 +45,7 @@ public class AnimalDetection : AnimalCollisionDetection {
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			Debug.Log("animation start");
 			gate.animation["Gate"].speed = 1;
-			gate.animation["Gate"].time = gate.animation["Gate"].length;
+			gate.animation["Gate"].time = 0;
 			gate.animation.Play();
 		}
 		

@@ -423,8 +423,8 @@ public class CarController : MonoBehaviour {
 			GetCollider(0).steerAngle  = steer;
 			GetCollider(1).steerAngle  = steer;
 			
-			// While braking, drive torque is zeroed on wheels 2 and 3 only, so front motor torque
-			// set by four-wheel drive stays in place.
+			// While braking, drive torque is zeroed on all four wheels, the front ones included for
+			// four-wheel drive.
 			if(brake > 0){
 				
 				GetCollider(0).brakeTorque = brake;
@@ -432,6 +432,8 @@ public class CarController : MonoBehaviour {
 				GetCollider(2).brakeTorque = brake;
 				GetCollider(3).brakeTorque = brake;
 				
+				GetCollider(0).motorTorque = 0;
+				GetCollider(1).motorTorque = 0;
 				GetCollider(2).motorTorque = 0;
 				GetCollider(3).motorTorque = 0;
 				
@@ -531,6 +533,8 @@ public class CarController : MonoBehaviour {
 		GetCollider(1).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(2).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(3).brakeTorque = rigidbody.mass*0.9f;
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
 		GetCollider(2).motorTorque = 0;
 		GetCollider(3).motorTorque = 0;
 	}

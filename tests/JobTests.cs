@@ -166,6 +166,17 @@ public class JobTests {
 		Input.touches[0].phase = TouchPhase.Ended;
 		Play(0.5f);
 		Assert.Equal(0, Wheel(3).motorTorque);
+
+		Driving(RuntimePlatform.Android);
+		PlayerPrefs.SetInt("fourwheeldrive", 1);
+		Input.touches.Add(new Touch { position = new Vector2(gas.x, gas.y), phase = TouchPhase.Moved });
+		// After about ten seconds of gas the idle pitch passes 1.4, and a second finger on the brake takes over.
+		Play(13);
+		Assert.Equal(600, Wheel(1).motorTorque);
+		Vector3 brake = hud.WorldToScreenPoint(Find("BrakePad").transform.position);
+		Input.touches.Add(new Touch { position = new Vector2(brake.x, brake.y), phase = TouchPhase.Began });
+		Play(0.25f);
+		Assert.True(Wheel(1).brakeTorque == 100 && Wheel(1).motorTorque == 0 && Wheel(3).motorTorque == 0);
 	}
 
 	[Fact]
