@@ -67,7 +67,7 @@ public class CarController : MonoBehaviour {
 	public float totalRotation;
 	bool reachedMaxRotation = false;
 	bool isMouseUp = false;
-	int platform;
+	RuntimePlatform platform;
 	
 	private RaycastHit hitt;
 	public int i = 0;
@@ -117,7 +117,7 @@ public class CarController : MonoBehaviour {
 		
 		
 		
-		platform = (int)Application.platform;
+		platform = Application.platform;
 		
 		carscript = (CarController)transform.GetComponent("CarController");
 		
@@ -221,7 +221,7 @@ public class CarController : MonoBehaviour {
 			
 			int touchCount = Input.touchCount;
 			if(touchCount == 0){
-				if(platform == 11 || platform == 8 ){
+				if(platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer ){
 					power = 0;
 					brake = 0;
 					apply_brakes = false;
@@ -229,9 +229,8 @@ public class CarController : MonoBehaviour {
 				}
 			}
 			touchDown=false;
-			// These numeric platform values take the mouse path. Every other platform uses touch
-			// input.
-			if(platform == 0 || platform == 7)
+			// The editors take the mouse path. Every other platform uses touch input.
+			if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
 			{
 				ray = hcamera.ScreenPointToRay(Input.mousePosition);
 				if(Physics.Raycast(ray, out hit)){
