@@ -148,7 +148,7 @@ public class CarController : MonoBehaviour {
 		// With the default steer value of 15, divider is 270 / 15 = 18. A saved value of 0 would
 		// divide by zero.
 		divider=270f/PlayerPrefs.GetInt("steer",15);
-		isFourWheelDrive=PlayerPrefs.GetInt("fourwheeldrive") ==1?true:false;
+		isFourWheelDrive=PlayerPrefs.GetInt("fourwheeldrive") ==1;
 		if(excavatorbody.name=="body2"){
 			isFourWheelDrive=true;
 		}	
@@ -300,8 +300,6 @@ public class CarController : MonoBehaviour {
 				
 			}
 			else {
-				bool Ispounding = false;
-				
 				// The first pass handles only touch phases: Began presses a pad or toggles gear or
 				// joystick, and Ended over a pad releases it.
 				for(; i < touchCount; i++){
@@ -418,7 +416,7 @@ public class CarController : MonoBehaviour {
 				
 			}
 			
-			power = power*enginePower * 1.0f;
+			power = power*enginePower;
 			GetCollider(0).steerAngle  = steer;
 			GetCollider(1).steerAngle  = steer;
 			
