@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The start: does Unity's part for every job. It builds each scene with Scenes, plays frames with
+/// The start: does Unity's part. It builds each scene with Scenes, plays frames with
 /// pointer, touch and key input, and prints what the scripts did, a line a step (the lines that
 /// start with "=>"; the others are the scripts' own Debug.Log).
 /// </summary>

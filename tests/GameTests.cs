@@ -5,7 +5,7 @@ using static Scenes;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	static void Tap (string name) { Press(name, 0, 0); Play(0.25f); Release(); }
 	static float GasTorque () { Press("GasPad", 0, 0); Play(0.25f); float torque = Wheel(3).motorTorque; Release(); return torque; }
 	static WheelCollider Wheel (int n) { return Find("Wheel" + n).GetComponent<WheelCollider>(); }
