@@ -176,7 +176,9 @@ public class GameTests {
 		Vector3 brake = hud.WorldToScreenPoint(Find("BrakePad").transform.position);
 		Input.touches.Add(new Touch { position = new Vector2(brake.x, brake.y), phase = TouchPhase.Began });
 		Play(0.25f);
-		Assert.True(Wheel(1).brakeTorque == 100 && Wheel(1).motorTorque == 0 && Wheel(3).motorTorque == 0);
+		Assert.Equal(100, Wheel(1).brakeTorque);
+		Assert.Equal(0, Wheel(1).motorTorque);
+		Assert.Equal(0, Wheel(3).motorTorque);
 	}
 
 	[Fact]
